@@ -162,9 +162,8 @@ namespace AbmTransactionProcessor.Config
                         continue;
                  
                     fnc(logEvent, c++);
-                    // The check runs after the increment, so up to maxCount + 1 events reach fnc,
-                    // for example 1001 with the default.
-                    if (c > maxCount)
+                    // The check runs after the increment, so at most maxCount events reach fnc.
+                    if (c >= maxCount)
                         break;
                 }
 

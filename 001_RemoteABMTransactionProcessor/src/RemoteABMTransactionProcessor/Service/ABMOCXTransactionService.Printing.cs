@@ -94,6 +94,7 @@ namespace RemoteABMTransactionProcessor.Service
                 Order = order,
                 Extra = extra,
                 User = user,
+                TemplateId = templateName,
                 Copies = "1"
             };
             return Print2(pp.KeyValues, xmlData);

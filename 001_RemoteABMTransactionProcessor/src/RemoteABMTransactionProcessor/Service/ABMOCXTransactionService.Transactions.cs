@@ -71,7 +71,7 @@ namespace RemoteABMTransactionProcessor.Service
 
                     ProcessExecutor pe = new ProcessExecutor() { ToSend = JsonConvert.SerializeObject(file) };
                     var folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                    pe.Execute(folder + @"\Processor.exe", "");
+                    pe.Execute(Path.Combine(folder, "Processor.exe"), "");
 
                     if (pe.Received.StartsWith("ERROR:"))
                     {

@@ -108,7 +108,7 @@ namespace RemoteABMTransactionProcessor.Service
                 AbmTransactionProcessor.Config.Logger.EventLogInfo("Printing(ExtProcess): " + pj.ToString(), 1);
                 ProcessExecutor pe = new ProcessExecutor();
                 var folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                pe.Execute(folder + @"\Processor.exe", @"-p -i """ + fileName + "\"");
+                pe.Execute(Path.Combine(folder, "Processor.exe"), @"-p -i """ + fileName + "\"");
 
                 if (pe.Received.StartsWith("ERROR:"))
                 {
@@ -144,7 +144,7 @@ namespace RemoteABMTransactionProcessor.Service
                                                                     tps.UserID);
 
             var targetFolder = Path.GetDirectoryName(Path.GetFullPath(exportFolder)) ?? "";
-            if (!string.Equals(targetFolder.TrimEnd('\\') + @"\", baseFolder, StringComparison.OrdinalIgnoreCase))
+            if (!string.Equals(targetFolder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, baseFolder, StringComparison.OrdinalIgnoreCase))
             {
                 throw new Exception("Import Invoice: Accounting reference is not a valid file name part.");
             }
