@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using AbmTransactionProcessor.Config;
@@ -22,18 +21,6 @@ namespace Backend.Tests
             settings.PrintTemplates.Add(new PrintTemplate { Id = "T2", Name = LabelTemplateTypes.ITEM_LABEL, Description = "Item", FileName = templateFile + ".missing", Grouping = "", Events = "OnPrintItemLabel;OnPrintSalesOrder" });
             settings.PrintTemplates.Add(new PrintTemplate { Id = "T3", Name = LabelTemplateTypes.SSCC_LABEL, Description = "West pallet", FileName = templateFile, Grouping = "West", Events = "OnPrintSalesOrder" });
             settings.Save();
-        }
-
-        private static byte[] Labels(params string[] codes)
-        {
-            var data = new DataSet("Labels");
-            var table = data.Tables.Add("Label");
-            table.Columns.Add("Code");
-            foreach (var code in codes)
-                table.Rows.Add(code);
-            var stream = new MemoryStream();
-            data.WriteXml(stream, XmlWriteMode.WriteSchema);
-            return stream.ToArray();
         }
 
         [Fact]

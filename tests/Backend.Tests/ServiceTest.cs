@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -60,6 +61,18 @@ namespace Backend.Tests
         {
             var file = AppSettings.SettingsFolder + name;
             return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        protected static byte[] Labels(params string[] codes)
+        {
+            var data = new DataSet("Labels");
+            var table = data.Tables.Add("Label");
+            table.Columns.Add("Code");
+            foreach (var code in codes)
+                table.Rows.Add(code);
+            var stream = new MemoryStream();
+            data.WriteXml(stream, XmlWriteMode.WriteSchema);
+            return stream.ToArray();
         }
 
         protected static bool WaitFor(Func<bool> condition, int seconds = 30)
