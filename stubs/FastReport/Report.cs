@@ -1,10 +1,12 @@
 // Stand-in for FastReport's Report, as the label printing uses it: Load reads a template file and
 // Print, in place of a label printer, writes the registered rows to a file beside the running program.
+// Design shows a plain window with the template file and the registered tables; no report designer.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 
 namespace FastReport
 {
@@ -47,6 +49,21 @@ namespace FastReport
                         string.Join(";", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName + "=" + row[c]))));
                 }
             File.AppendAllLines(Path.Combine(Path.GetDirectoryName(typeof(Report).Assembly.Location), "FastReport.printed.txt"), lines);
+        }
+
+        public void Design(bool modal)
+        {
+            var list = new ListBox { Dock = DockStyle.Fill };
+            foreach (var source in data)
+                foreach (DataTable table in source.Value.Tables)
+                    list.Items.Add(source.Key + "." + table.TableName + ": " + string.Join(", ", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName)));
+            var form = new Form { Text = "Report designer - " + fileName, Width = 600, Height = 400 };
+            form.Controls.Add(list);
+            form.Controls.Add(new Label { Text = fileName, Dock = DockStyle.Top });
+            if (modal)
+                form.ShowDialog();
+            else
+                form.Show();
         }
 
         public void Clear()

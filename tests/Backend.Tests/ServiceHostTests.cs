@@ -44,7 +44,7 @@ namespace Backend.Tests
                 Assert.True(WaitFor(() => new ProgramSettings().Binding == "http://" + Environment.MachineName + ":6420/ABMTransactionProcessor"));
 
                 var header = JsonConvert.SerializeObject(new TransactionHeader { AccountingRef = "WEB-1" });
-                Assert.Equal("", transactions.Process(5, 6, header, "[\"W|1\"]"));
+                Assert.Equal("", Client<RemoteABMTransactionProcessor.ServiceReference1.IABMOCXTransactionService>("ABMOCXTransactionService").Process(5, 6, header, "[\"W|1\"]"));
                 Assert.Equal("", transactions.PrintForm2(JsonConvert.SerializeObject(new PrintFormDetails { Reference = "WEB-2", FormId = 8 })));
                 var fields = new Dictionary<string, string> { { "EVENT", "OnPrintItemLabel" }, { "TEMPLATEID", "S1" } };
                 Assert.Equal(new[] { "S1" }, print.GetTemplates(fields).Select(t => t.Id));

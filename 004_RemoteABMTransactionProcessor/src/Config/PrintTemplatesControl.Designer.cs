@@ -99,6 +99,7 @@ namespace RemoteABMTransactionProcessor.Config
             this.menuDesignTemplate});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(127, 98);
+            this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip1_Opening);
             // 
             // menuAddTemplate
             // 
