@@ -5,20 +5,13 @@ using DrateVex.Common;
 namespace RenveTo
 {
     /// <summary>
-    /// A label print template as saved in ProgramSettings. Name is the template type
-    /// (LabelTemplateTypes), Grouping a comma list and Events a ';' list of PrintLabelTypes names.
+    /// A label print template as saved in ProgramSettings: the fields that GetTemplates hands out,
+    /// plus its template file and Events, a ';' list of PrintLabelTypes names. Name is the template
+    /// type (LabelTemplateTypes) and Grouping a comma list.
     /// </summary>
-    public class PrintTemplate
+    public class PrintTemplate : ABM_RTP_Common.Service.PrintLabelTemplate
     {
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public string Order { get; set; }
-        public string User { get; set; }
-        public string Extra { get; set; }
-        public string Description { get; set; }
         public string FileName { get; set; }
-        public string Grouping { get; set; }
-        public string DataQueryTag { get; set; }
         public string Events { get; set; }
 
         /// <summary>
