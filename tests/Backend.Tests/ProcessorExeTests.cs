@@ -48,5 +48,13 @@ namespace Backend.Tests
             Assert.StartsWith("ERROR:", Run("", "{ not json"));
             Assert.StartsWith("ERROR:", Run("-p -i \"" + AppSettings.PrintFormQueueFolder + "none.job\""));
         }
+
+        [Fact]
+        public void A_program_that_hangs_with_standard_error_open_is_killed_after_five_minutes()
+        {
+            var error = Assert.Throws<System.Exception>(() => new ProcessExecutor().Execute("sleep", "310"));
+
+            Assert.StartsWith("Timeout (5 min)", error.Message);
+        }
     }
 }

@@ -14,9 +14,9 @@ namespace ABMProcessor
 
         public void Execute(string filename, string arguments)
         {
+            Process p = new Process();
             try
             {
-                Process p = new Process();
                 p.StartInfo.FileName = filename;
                 p.StartInfo.Arguments = arguments;
 
@@ -30,9 +30,9 @@ namespace ABMProcessor
                 // finish; stdout is not redirected.
                 p.StandardInput.Write(ToSend);
                 p.StandardInput.Close();
-                // ReadToEnd blocks until the child closes stderr, so the five-minute wait below
-                // only starts after that.
-                Received = p.StandardError.ReadToEnd();
+                // Stderr is read in the background, so the five-minute wait below still ends a
+                // child that hangs with stderr open.
+                var received = p.StandardError.ReadToEndAsync();
 
                 if (!p.WaitForExit(1000 * 60 * 5))
                 {
@@ -40,6 +40,7 @@ namespace ABMProcessor
                     p.Kill();
                     throw new Exception("Timeout (5 min) while executing external process :" + filename);
                 }
+                Received = received.Result;
 
                 // Any non-zero exit code is treated as failure; the exception is logged and
                 // rethrown by the catch below.
@@ -53,6 +54,10 @@ namespace ABMProcessor
             {
                 Logger.GetLogger(this).Error("Unable to execute external process:" + filename, ee);
                 throw;
+            }
+            finally
+            {
+                p.Dispose();
             }
         }
 

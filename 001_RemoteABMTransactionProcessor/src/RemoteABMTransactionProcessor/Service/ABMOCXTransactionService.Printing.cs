@@ -156,9 +156,10 @@ namespace RemoteABMTransactionProcessor.Service
                 {
                     log.Error("Exception occurred (" + e.GetType().ToString() + "):" + e.Message, e);
 
-                    AbmTransactionProcessor.Config.Logger.EventLogError(string.Format("Error during Print request:" + e.Message));
+                    AbmTransactionProcessor.Config.Logger.EventLogError(string.Format("Error during Print request:{0}", e.Message));
 
 
+                    report.Dispose();
                     return "ERROR: " + e.Message;
                 }
             }

@@ -97,14 +97,16 @@ namespace RemoteABMTransactionProcessor.Service
                     command = command.Substring("net use".Length);
                 }
 
-                var p = new Process();
-                p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                p.StartInfo.FileName = "cmd.exe";
-                p.StartInfo.Arguments = "/c net use " + command;
-                p.StartInfo.UseShellExecute = false;
-                p.Start();
-                p.WaitForExit();
-                return p.ExitCode;
+                using (var p = new Process())
+                {
+                    p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    p.StartInfo.FileName = "cmd.exe";
+                    p.StartInfo.Arguments = "/c net use " + command;
+                    p.StartInfo.UseShellExecute = false;
+                    p.Start();
+                    p.WaitForExit();
+                    return p.ExitCode;
+                }
             }
             catch (Exception ex)
             {
@@ -124,6 +126,7 @@ namespace RemoteABMTransactionProcessor.Service
             {
                 log.Info("Stopping service...");
                 _serviceHost.Close();
+                Started = false;
             }
         }
     }
