@@ -223,8 +223,9 @@ namespace ABM_RTP_Service
                     if (ex.InnerException is Win32Exception)
                     {
                         var iex = (ex.InnerException as Win32Exception);
-                        // "The specified service already exists"
-                        if (iex.NativeErrorCode == 1073)
+                        // "The specified service already exists": stopped, uninstalled and installed
+                        // again once; the reinstall's own 1073 is shown below.
+                        if (iex.NativeErrorCode == 1073 && showDialog)
                         {
                             try
                             {
