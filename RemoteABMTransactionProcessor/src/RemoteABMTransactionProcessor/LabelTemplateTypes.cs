@@ -51,7 +51,7 @@ namespace RemoteABMTransactionProcessor
             return "n/a";
         }
 
-        public static readonly string[] Label_Templates = new string[] { "ITEM:LABEL", "INVENTORY:LABEL", "SSCC:LABEL", "LOCATION:LABEL" };
+        public static readonly string[] Label_Templates = new string[] { ITEM_LABEL, INVENTORY_LABEL, SSCC_LABEL, LOCATION_LABEL };
 
         public static PrintLabelTypes[] GetEvents(string template)
         {
