@@ -22,45 +22,45 @@ namespace DrateVex.Common
 
 
         /// <summary>
-        /// Null, blank or unparseable input returns the default p_2 instead of throwing; parsing
+        /// Null, blank or unparseable input returns defaultValue instead of throwing; parsing
         /// uses the current culture.
         /// </summary>
-        public static double ParseNumber(string p, double p_2)
+        public static double ParseNumber(string value, double defaultValue)
         {
-            if (p == null) return p_2;
+            if (value == null) return defaultValue;
             try
             {
-                return double.Parse(p.Trim());
+                return double.Parse(value.Trim());
             }
             catch (Exception)
             {
-                return p_2;
+                return defaultValue;
             }
         }
 
-        public static Int64 ParseNumber(string p, Int64 p_2)
+        public static Int64 ParseNumber(string value, Int64 defaultValue)
         {
-            if (p == null) return p_2;
+            if (value == null) return defaultValue;
             try
             {
-                return Int64.Parse(p.Trim());
+                return Int64.Parse(value.Trim());
             }
             catch (Exception)
             {
-                return p_2;
+                return defaultValue;
             }
         }
 
-        public static decimal ParseNumber(string p, decimal p_2)
+        public static decimal ParseNumber(string value, decimal defaultValue)
         {
-            if (p == null) return p_2;
+            if (value == null) return defaultValue;
             try
             {
-                return decimal.Parse(p.Trim());
+                return decimal.Parse(value.Trim());
             }
             catch (Exception)
             {
-                return p_2;
+                return defaultValue;
             }
         }
 
@@ -118,11 +118,11 @@ namespace DrateVex.Common
             return param;
         }
 
-        internal static string GetKeyValue(this IDictionary<string, string> dictionary, string p)
+        internal static string GetKeyValue(this IDictionary<string, string> dictionary, string key)
         {
-            if (!dictionary.ContainsKey(p))
+            if (!dictionary.ContainsKey(key))
                 return "";
-            return dictionary[p];
+            return dictionary[key];
         }
 
         public static IEnumerable<string> SplitInLine(string s)

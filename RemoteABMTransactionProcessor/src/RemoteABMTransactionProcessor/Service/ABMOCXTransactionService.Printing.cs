@@ -176,9 +176,9 @@ namespace RemoteABMTransactionProcessor.Service
 
         private DataSet SpreadDataSet(DataSet oldDataSet, int copies)
         {
-            var ds_1 = oldDataSet.Clone();
+            var newDataSet = oldDataSet.Clone();
 
-            foreach (DataTable dt in ds_1.Tables)
+            foreach (DataTable dt in newDataSet.Tables)
             {
                 if (!dt.Columns.Contains("_CopyCount"))
                 {
@@ -200,7 +200,7 @@ namespace RemoteABMTransactionProcessor.Service
                 }
             }
 
-            return ds_1;
+            return newDataSet;
         }
         public List<PrintLabelTemplate> GetTemplates(Dictionary<string, string> fields)
         {

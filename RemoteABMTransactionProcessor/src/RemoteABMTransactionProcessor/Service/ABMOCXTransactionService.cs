@@ -21,7 +21,7 @@ namespace RemoteABMTransactionProcessor.Service
     public partial class ABMOCXTransactionService : IABMOCXTransactionService, IPrint
     {
         private readonly IHost host;
-        private Thread t;
+        private Thread printingThread;
         private log4net.ILog log;
         private const int EVENT_PRINT = 3;
         private readonly ConcurrentQueue<PrintJob> printJobs = new ConcurrentQueue<PrintJob>();
@@ -39,8 +39,8 @@ namespace RemoteABMTransactionProcessor.Service
             {
                 formCloseEvent.Set();
             };
-            t = new System.Threading.Thread(new ThreadStart(ABMPrinting));
-            t.Start();
+            printingThread = new System.Threading.Thread(new ThreadStart(ABMPrinting));
+            printingThread.Start();
         }
         private void ABMPrinting()
         {

@@ -66,9 +66,9 @@ namespace RemoteABMTransactionProcessor.Service
         private void HandleStartupCommands()
         {
             var appSettings = new AbmTransactionProcessor.Config.AppSettings();
-            char[] trimChars = { '\n', '\r', '&' };
+            char[] separators = { '\n', '\r', '&' };
             var toExecute = appSettings.StartupScript.Split(
-                                    trimChars, StringSplitOptions.RemoveEmptyEntries);
+                                    separators, StringSplitOptions.RemoveEmptyEntries);
 
             if (!toExecute.Any())
             {
@@ -78,8 +78,8 @@ namespace RemoteABMTransactionProcessor.Service
             {
                 try
                 {
-                    var r = Execute(cmd);
-                    AbmTransactionProcessor.Config.Logger.EventLogInfo(string.Format("Command:({1}) executed {0}", (r == 0 ? " successfully." : " with a error code " + r + "."), cmd), 1);
+                    var exitCode = Execute(cmd);
+                    AbmTransactionProcessor.Config.Logger.EventLogInfo(string.Format("Command:({1}) executed {0}", (exitCode == 0 ? " successfully." : " with a error code " + exitCode + "."), cmd), 1);
                 }
                 catch (Exception e)
                 {

@@ -131,7 +131,7 @@ namespace DrateVex.Interface.LabelPrinting
         const string FIELD_GROUP = "GROUPING";
         const string FIELD_TEMPLATEID = "TEMPLATEID";
         const string FIELD_DEVICE = "DEVICE";
-        const string FIELD_PRINTNJOBID = "PRINTJOBID";
+        const string FIELD_PRINTJOBID = "PRINTJOBID";
         private readonly Dictionary<string, string> keyValueBucket;
 
 
@@ -260,12 +260,12 @@ namespace DrateVex.Interface.LabelPrinting
         {
             get
             {
-                if (!keyValueBucket.ContainsKey(FIELD_PRINTNJOBID)) return "";
-                return keyValueBucket[FIELD_PRINTNJOBID];
+                if (!keyValueBucket.ContainsKey(FIELD_PRINTJOBID)) return "";
+                return keyValueBucket[FIELD_PRINTJOBID];
             }
             set
             {
-                keyValueBucket[FIELD_PRINTNJOBID] = value;
+                keyValueBucket[FIELD_PRINTJOBID] = value;
             }
         }
 
