@@ -30,10 +30,10 @@ namespace RemoteABMTransactionProcessor.Config
         {
             this.components = new System.ComponentModel.Container();
             this.listView1 = new System.Windows.Forms.ListView();
-            this.colName = new System.Windows.Forms.ColumnHeader();
+            this.colTitle = new System.Windows.Forms.ColumnHeader();
             this.colTemplateName = new System.Windows.Forms.ColumnHeader();
-            this.colFilterUser = new System.Windows.Forms.ColumnHeader();
-            this.colFilterOrder = new System.Windows.Forms.ColumnHeader();
+            this.colGrouping = new System.Windows.Forms.ColumnHeader();
+            this.colDataQueryTag = new System.Windows.Forms.ColumnHeader();
             this.colFileName = new System.Windows.Forms.ColumnHeader();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.menuAddTemplate = new System.Windows.Forms.ToolStripMenuItem();
@@ -47,10 +47,10 @@ namespace RemoteABMTransactionProcessor.Config
             // listView1
             // 
             this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.colName,
+            this.colTitle,
             this.colTemplateName,
-            this.colFilterUser,
-            this.colFilterOrder,
+            this.colGrouping,
+            this.colDataQueryTag,
             this.colFileName});
             this.listView1.ContextMenuStrip = this.contextMenuStrip1;
             this.listView1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -64,25 +64,25 @@ namespace RemoteABMTransactionProcessor.Config
             this.listView1.View = System.Windows.Forms.View.Details;
             this.listView1.ItemActivate += new System.EventHandler(this.listView1_ItemActivate);
             // 
-            // colName
+            // colTitle
             // 
-            this.colName.Text = "Title";
-            this.colName.Width = 108;
+            this.colTitle.Text = "Title";
+            this.colTitle.Width = 108;
             // 
             // colTemplateName
             // 
             this.colTemplateName.Text = "Type";
             this.colTemplateName.Width = 161;
             // 
-            // colFilterUser
+            // colGrouping
             // 
-            this.colFilterUser.Text = "Grouping";
-            this.colFilterUser.Width = 156;
+            this.colGrouping.Text = "Grouping";
+            this.colGrouping.Width = 156;
             // 
-            // colFilterOrder
+            // colDataQueryTag
             // 
-            this.colFilterOrder.Text = "Data Tag Query";
-            this.colFilterOrder.Width = 208;
+            this.colDataQueryTag.Text = "Data Tag Query";
+            this.colDataQueryTag.Width = 208;
             // 
             // colFileName
             // 
@@ -149,10 +149,10 @@ namespace RemoteABMTransactionProcessor.Config
         #endregion
 
         private System.Windows.Forms.ListView listView1;
-        private System.Windows.Forms.ColumnHeader colName;
+        private System.Windows.Forms.ColumnHeader colTitle;
         private System.Windows.Forms.ColumnHeader colTemplateName;
-        private System.Windows.Forms.ColumnHeader colFilterUser;
-        private System.Windows.Forms.ColumnHeader colFilterOrder;
+        private System.Windows.Forms.ColumnHeader colGrouping;
+        private System.Windows.Forms.ColumnHeader colDataQueryTag;
         private System.Windows.Forms.ColumnHeader colFileName;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem menuAddTemplate;
