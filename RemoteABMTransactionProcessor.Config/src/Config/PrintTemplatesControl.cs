@@ -70,7 +70,6 @@ namespace RemoteABMTransactionProcessor.Config
 
         private void OnDeleteTemplate(PrintTemplate pt)
         {
-            new frmAddEditTemplate();
             if (MessageBox.Show("Delete selected template?", "Delete Template", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 DrateVex.ProgramSettings settings = new DrateVex.ProgramSettings();
