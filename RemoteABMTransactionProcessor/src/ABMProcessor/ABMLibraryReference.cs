@@ -102,8 +102,6 @@ namespace ABMProcessor
         {
             var log = AbmTransactionProcessor.Config.Logger.GetLogger(typeof(PrintJob));
 
-            var dir = AbmTransactionProcessor.Config.AppSettings.PrintFormFailedFolder;
-
             var files = new List<FileInfo>();
             files.AddRange(
                 Directory.EnumerateFiles(AbmTransactionProcessor.Config.AppSettings.PrintFormFailedFolder, "*.job", SearchOption.TopDirectoryOnly)

@@ -85,12 +85,12 @@ namespace AbmTransactionProcessor.Config
 
         public static void EventLogError(string message)
         {
-            AddEvent(message.ToString(), EventLogEntryType.Error);
+            AddEvent(message, EventLogEntryType.Error);
         }
 
         public static void EventLogInfo(string message, int eventid = 1)
         {
-            AddEvent(message.ToString(), EventLogEntryType.Information, eventid);
+            AddEvent(message, EventLogEntryType.Information, eventid);
         }
 
         /// <summary>

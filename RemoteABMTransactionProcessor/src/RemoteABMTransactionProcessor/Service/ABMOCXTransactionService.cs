@@ -82,7 +82,7 @@ namespace RemoteABMTransactionProcessor.Service
                 return;
             }
 
-            if (new AbmTransactionProcessor.Config.AppSettings().ExecuteTransactionEngineOCXInCurrentProcess)
+            if (settings.ExecuteTransactionEngineOCXInCurrentProcess)
             {
                 log.Info("Print InProcess: " + pj.ToString());
                 AbmTransactionProcessor.Config.Logger.EventLogInfo("Printing(InProcess): " + pj.ToString(), 1);
@@ -91,15 +91,15 @@ namespace RemoteABMTransactionProcessor.Service
             }
             else
             {
-                if (new AbmTransactionProcessor.Config.AppSettings().WaitBetweenPrintJobs > 0)
+                if (settings.WaitBetweenPrintJobs > 0)
                 {
-                    var dw = lastPrint.AddSeconds(new AbmTransactionProcessor.Config.AppSettings().WaitBetweenPrintJobs);
+                    var dw = lastPrint.AddSeconds(settings.WaitBetweenPrintJobs);
                     if (dw > DateTime.Now)
                     {
                         int ms = (int)(dw - DateTime.Now).TotalMilliseconds;
                         if (ms > 0)
                         {
-                            log.Info(string.Format("Waiting {0} ms out of {1} ms between prints.", ms, new AbmTransactionProcessor.Config.AppSettings().WaitBetweenPrintJobs * 1000));
+                            log.Info(string.Format("Waiting {0} ms out of {1} ms between prints.", ms, settings.WaitBetweenPrintJobs * 1000));
                             System.Threading.Thread.Sleep(ms);
                         }
                     }
