@@ -51,7 +51,7 @@ namespace Processor
             else
             {
                 Execute(outFileName);
-            };
+            }
 
 			// The process always exits with 0, even after an error, so callers must inspect stderr
 			// for an "ERROR:" prefix to detect failure.

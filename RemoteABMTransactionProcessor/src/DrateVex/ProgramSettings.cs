@@ -57,7 +57,7 @@ namespace DrateVex
                 count = int.Parse(ini.Read("PrintTemplate", "Count"));
             }
             catch (Exception)
-            { } ;
+            { }
             // Templates live in sections "PrintTemplate_0" up to "PrintTemplate_{Count-1}"; a
             // template is built for each index even if its section is absent.
             for (int x = 0; x < count; x++)

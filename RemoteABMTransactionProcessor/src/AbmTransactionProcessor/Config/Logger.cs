@@ -126,7 +126,7 @@ namespace AbmTransactionProcessor.Config
                 EventLog.CreateEventSource(
                     new EventSourceCreationData(EVENT_SOURCE,
                         EVENT_NAME));
-            };
+            }
 
            
         }

@@ -65,7 +65,7 @@ namespace RemoteABMTransactionProcessor.Service
                         log.Error("Error printing a job", e);
                     }
                 }
-            };
+            }
             log.Info("Printing thread closed");
         }
         static DateTime lastPrint = DateTime.MinValue;
