@@ -17,7 +17,7 @@ namespace ABM_RTP_Service
         [STAThread]
         static void Main()
         {
-            var ServicesToRun = new System.ServiceProcess.ServiceBase[] 
+            var ServicesToRun = new ServiceBase[] 
 			{ 
 				new Service() 
 			};
@@ -216,13 +216,13 @@ namespace ABM_RTP_Service
 		        });
 
             }
-            catch (System.InvalidOperationException ex)
+            catch (InvalidOperationException ex)
             {
                 AbmTransactionProcessor.Config.Logger.GetLogger(typeof(Program)).Error(ex);
                 if (ex.InnerException != null)
                     if (ex.InnerException is Win32Exception)
                     {
-                        var iex = (ex.InnerException as Win32Exception);
+                        var iex = ex.InnerException as Win32Exception;
                         // "The specified service already exists": stopped, uninstalled and installed
                         // again once; the reinstall's own 1073 is shown below.
                         if (iex.NativeErrorCode == 1073 && showDialog)

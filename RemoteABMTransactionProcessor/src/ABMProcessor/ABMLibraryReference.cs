@@ -73,24 +73,21 @@ namespace ABMProcessor
         /// </summary>
         public static IEnumerable<string> GetPrintFiles()
         {
-            var files = Directory.EnumerateFiles(AppSettings.PrintFormQueueFolder, "*.job", SearchOption.TopDirectoryOnly)
+            return Directory.EnumerateFiles(AppSettings.PrintFormQueueFolder, "*.job", SearchOption.TopDirectoryOnly)
                 .Select(t => new FileInfo(t)).OrderBy(t => t.CreationTimeUtc).Select(t => t.FullName);
-        
-            return files;
-            
         }
 
         public static void MoveItToFailed(string filename)
         {
             // The extension is forced back to ".job" so a ".tmp" work file lands under its queue
             // name.
-            var newFileName = AppSettings.PrintFormFailedFolder + System.IO.Path.GetFileName(Path.ChangeExtension(filename, ".job"));
+            var newFileName = AppSettings.PrintFormFailedFolder + Path.GetFileName(Path.ChangeExtension(filename, ".job"));
             MoveFile(filename, newFileName);
         }
 
         public static void MoveItToArchive(string filename)
         {
-            var newFileName = AppSettings.PrintFormArchivedFolder + System.IO.Path.GetFileName(Path.ChangeExtension(filename, ".job"));
+            var newFileName = AppSettings.PrintFormArchivedFolder + Path.GetFileName(Path.ChangeExtension(filename, ".job"));
             MoveFile(filename, newFileName);
         }
 
@@ -100,15 +97,15 @@ namespace ABMProcessor
         /// </summary>
         public static void ClearOldFiles()
         {
-            var log = AbmTransactionProcessor.Config.Logger.GetLogger(typeof(PrintJob));
+            var log = Logger.GetLogger(typeof(PrintJob));
 
             var files = new List<FileInfo>();
             files.AddRange(
-                Directory.EnumerateFiles(AbmTransactionProcessor.Config.AppSettings.PrintFormFailedFolder, "*.job", SearchOption.TopDirectoryOnly)
+                Directory.EnumerateFiles(AppSettings.PrintFormFailedFolder, "*.job", SearchOption.TopDirectoryOnly)
                 .Select(t => new FileInfo(t)).Where(t => t.CreationTime < DateTime.Now.AddMonths(-3)));
 
             files.AddRange(
-               Directory.EnumerateFiles(AbmTransactionProcessor.Config.AppSettings.PrintFormArchivedFolder, "*.job", SearchOption.TopDirectoryOnly)
+               Directory.EnumerateFiles(AppSettings.PrintFormArchivedFolder, "*.job", SearchOption.TopDirectoryOnly)
                .Select(t => new FileInfo(t)).Where(t => t.CreationTime < DateTime.Now.AddMonths(-3)));
 
             files.ForEach(t => { try { File.Delete(t.FullName); log.Info("Deleted old archived file: " + t.FullName); } catch (Exception ee) { log.Error("Failed to delete file: " + t.FullName, ee); } });

@@ -32,8 +32,8 @@ namespace RemoteABMTransactionProcessor.Service
         {
             try
             {
-                var ft = (FormType)Enum.ToObject(typeof(FormType), formtype);
-                var po = (PrintOptions)Enum.ToObject(typeof(PrintOptions), options);
+                var ft = (FormType)formtype;
+                var po = (PrintOptions)options;
                 return PrintForm(new PrintFormDetails
                 {
                     Company = company,

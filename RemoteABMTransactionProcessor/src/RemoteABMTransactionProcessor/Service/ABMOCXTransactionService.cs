@@ -39,7 +39,7 @@ namespace RemoteABMTransactionProcessor.Service
             {
                 formCloseEvent.Set();
             };
-            printingThread = new System.Threading.Thread(new ThreadStart(ABMPrinting));
+            printingThread = new Thread(new ThreadStart(ABMPrinting));
             printingThread.Start();
         }
         private void ABMPrinting()
@@ -100,7 +100,7 @@ namespace RemoteABMTransactionProcessor.Service
                         if (ms > 0)
                         {
                             log.Info(string.Format("Waiting {0} ms out of {1} ms between prints.", ms, settings.WaitBetweenPrintJobs * 1000));
-                            System.Threading.Thread.Sleep(ms);
+                            Thread.Sleep(ms);
                         }
                     }
                 }
