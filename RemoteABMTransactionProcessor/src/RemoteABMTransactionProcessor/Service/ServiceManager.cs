@@ -19,11 +19,11 @@ namespace RemoteABMTransactionProcessor.Service
         {
             return svc;
         }
-        public ServiceManager(IHost _host)
+        public ServiceManager(IHost host)
         {
             log = AbmTransactionProcessor.Config.Logger.GetLogger(this);
             Started = false;
-            host = _host;
+            this.host = host;
             svc = new ABMOCXTransactionService(host);
         }
 
@@ -38,18 +38,18 @@ namespace RemoteABMTransactionProcessor.Service
 
                 log.Info("Starting service...");
 
-                var b_http = new Uri("http://" + Environment.MachineName + ":6420/ABMTransactionProcessor");
+                var address = new Uri("http://" + Environment.MachineName + ":6420/ABMTransactionProcessor");
 
                 _serviceHost = new ServiceHost(svc);
-                URI = b_http.ToString();
+                URI = address.ToString();
                 _serviceHost.Open();
-                log.Info("Service started: " + b_http.ToString());
-                AbmTransactionProcessor.Config.Logger.EventLogInfo("Service started: " + b_http.ToString(), 1);
+                log.Info("Service started: " + address.ToString());
+                AbmTransactionProcessor.Config.Logger.EventLogInfo("Service started: " + address.ToString(), 1);
 
                 var s = new DrateVex.ProgramSettings();
-                if (s.Binding != b_http.ToString())
+                if (s.Binding != address.ToString())
                 {
-                    s.Binding = b_http.ToString();
+                    s.Binding = address.ToString();
                     s.Save();
                 }
 
